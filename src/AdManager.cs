@@ -2,8 +2,6 @@ using UnityEngine;
 
 using Assets.Scripts;
 using Assets.Scripts.Utils;
-using Assets.Scripts.PlayerProfile;
-using Achievements;
 
 using Goodies.SceneSystem;
 

@@ -1,5 +1,4 @@
 using SRDebugger;
-using SRDebugger.UI.Other;
 using SRF;
 using SRF.Service;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.Serialization;
 
 [ExecuteInEditMode]
 [RequireComponent (typeof(SpriteRenderer))]

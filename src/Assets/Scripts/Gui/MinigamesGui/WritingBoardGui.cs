@@ -3,7 +3,6 @@ using Assets.Scripts.Minigames.Profile;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Scripts.Minigames;
-using Assets.Scripts.Minigames.GroundPaint;
 using Assets.Scripts.Minigames.Symbols;
 
 namespace Assets.Scripts.Gui.MinigamesGui

@@ -1,33 +1,32 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Assets.Scripts.Analytics;
 using Assets.Scripts.Database.Objects;
 
 /// <summary>
 /// Static facade over FlurryAgent. Every tracking call is a no-op until StartTraking has opened a
 /// session, except TrackError.
 /// </summary>
-public class FlurryTracking
+public class Tracking
 {
 
-    public FlurryTracking()
+    public Tracking()
     {
  
     }
     private static string FLURRY_API = string.Empty;
 
-    private static FlurryTracking instance;
+    private static Tracking instance;
 
     /// <summary>
     /// Every member of this class is static and it has no instance fields, so this lazily created
     /// instance carries no state.
     /// </summary>
-    public static FlurryTracking Instance
+    public static Tracking Instance
     {
         get
         {
-            if (instance == null) instance = new FlurryTracking();
+            if (instance == null) instance = new Tracking();
             return instance;
         }
     }

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Assets.Scripts.Minigames.Symbols
+{
+	/// <summary>
+	/// A symbol that a child traces.
+	/// </summary>
+	public abstract class BaseSymbol : MonoBehaviour
+	{
+		[SerializeField]
+		private string _id;
+		public string Id
+		{
+			get { return _id; }
+		}
+
+		protected List<Transform> _bonusPoints = new List<Transform>();
+
+		public void SetStaticAlpha( float a )
+		{
+		}
+
+		public abstract void ResetSymbol();
+		public abstract void ShowView();
+		public abstract void HideView();
+		public abstract void SetBordersView();
+		public abstract void SetFillView();
+		public abstract void ShowTracingParts( bool forAllSymbols = true );
+		public abstract void HideTracingParts();
+		public abstract bool IsDone();
+		public abstract TracingPart GetCurrentTracingPart();
+		public abstract void SetCurrentPartSucceeded();
+		public abstract TracingPart GetLastSucceededPart();
+		public abstract void SetTracingPartColors( Color baseColor, Color lightColor );
+		public abstract void SetAlpha( float a );
+	}
+}

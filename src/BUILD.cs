@@ -1,0 +1,8 @@
+/// <summary>
+/// The platform a build targets.
+/// </summary>
+public enum BUILD
+{
+    ANDROID,
+    IOS
+}

@@ -75,6 +75,13 @@ public class PurchaseUtil
 
     public void InitUnibill()
     {
+        Unibiller.onBillerReady += onBillerReady;
+        Unibiller.onTransactionsRestored += onTransactionsRestored;
+        Unibiller.onPurchaseCompleteEvent += onPurchased;
+        Unibiller.onPurchaseCancelled += onCancelled;
+        Unibiller.onPurchaseDeferred += onDeferred;
+        Unibiller.onPurchaseFailed += onFailed;
+        Unibiller.Initialise();
     }
 
     public UnibillError[] getUnibillErrors()
@@ -88,16 +95,14 @@ public class PurchaseUtil
         this.restoreCallback = callback;
         this.restoreCallbackError = callbackError;
 
-        Tracking.TrackRestoreSuccessEvent(this._typePurchase);
-        this.restoreCallback();
+        Unibiller.restoreTransactions();
     }
 
     public int GetPurchaseCount(TYPE_PURCHASE _typePurchase)
     {
-        return 1;
+        return Unibiller.GetPurchaseCount(Items[_typePurchase.ToString()]);
     }
 
-    // Actually now just open all levels 
     public void Purchase(TYPE_PURCHASE typePurchase, PurchaseCallback callback, PurchaseCallbackError callbackError, PurchaseCallbackCancel cancelCallback)
     {
         this._typePurchase = typePurchase;
@@ -105,8 +110,7 @@ public class PurchaseUtil
         this.purchaseCallbackCancel = cancelCallback;
         this.purchaseCallbackError = callbackError;
 
-        Tracking.TrackPurchaseSuccessEvent(this._typePurchase);
-        this.purchaseCallback();
+        Unibiller.initiatePurchase(Items[typePurchase.ToString()]);
     }
 
     private void checkCallbacks()

@@ -62,6 +62,7 @@ public class AdManager
         if (currentCount == screensCount)
         {
             ShowAdInterstital();
+            RequestNextInterstital();
             currentCount = 0;
         }
     }

@@ -36,6 +36,7 @@ namespace Game.Tests
             Set(typeof(GameData), "instance", null);
             Set(typeof(LoaderProfileTexture), "instance", null);
             Set(typeof(PurchaseUtil), "instance", null);
+            Set(typeof(GamePropertyManager), "instance", null);
             foreach (FieldInfo f in typeof(Unibiller).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
                 if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
             Unibiller.AnswerInTest(Unibiller.StandInAnswer.Unpaid);

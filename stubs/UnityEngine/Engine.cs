@@ -85,6 +85,7 @@ namespace UnityEngine
             Time.frameCount = 0;
             Input.held = Input.wasHeld = false;
             Input.keys.Clear();
+            Application.loadedLevelName = null;
         }
 
         static IEnumerable<MonoBehaviour> Scripts()
@@ -294,7 +295,7 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
 
         public static int targetFrameRate { get; set; }
-        public static string loadedLevelName { get; private set; }
+        public static string loadedLevelName { get; internal set; }
         public static bool isPlaying { get { return true; } }
         public static string persistentDataPath { get { return Engine.PersistentDataPath; } }
 

@@ -66,8 +66,9 @@ namespace Game.Tests
 
         protected static GameObject Root(string name, params Type[] components)
         {
-            GameObject go = new GameObject(name, components);
+            GameObject go = new GameObject(name, Array.FindAll(components, t => t == typeof(RectTransform)));
             go.SetActive(false);
+            foreach (Type t in components) if (t != typeof(RectTransform)) go.AddComponent(t);
             return go;
         }
 

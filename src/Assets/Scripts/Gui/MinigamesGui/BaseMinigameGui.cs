@@ -11,8 +11,12 @@ namespace Assets.Scripts.Gui.MinigamesGui
 		[SerializeField]
 		protected BaseMinigameController _minigameController;
 
+		/// <summary>
+		/// Its CanvasGroup stops taking taps.
+		/// </summary>
 		public void Disable()
 		{
+			GetComponent<CanvasGroup>().interactable = false;
 		}
 	}
 }

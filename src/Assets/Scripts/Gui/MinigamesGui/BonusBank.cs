@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Assets.Scripts.Gui.MinigamesGui
 {
@@ -7,8 +8,12 @@ namespace Assets.Scripts.Gui.MinigamesGui
 	/// </summary>
 	public class BonusBank : MonoBehaviour
 	{
-		public void SetBonusAmount( int amount )
+		[SerializeField]
+		private Text _amountText;
+
+		public void SetBonusAmount(int amount)
 		{
+			_amountText.text = amount.ToString();
 		}
 	}
 }

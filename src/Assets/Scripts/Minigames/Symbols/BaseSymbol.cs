@@ -15,10 +15,22 @@ namespace Assets.Scripts.Minigames.Symbols
 			get { return _id; }
 		}
 
+		/// <summary>
+		/// The symbol's other sprites, which only fade with it.
+		/// </summary>
+		[SerializeField]
+		private List<SpriteRenderer> _staticSprites = new List<SpriteRenderer>();
+
 		protected List<Transform> _bonusPoints = new List<Transform>();
 
 		public void SetStaticAlpha( float a )
 		{
+			foreach ( SpriteRenderer r in _staticSprites )
+			{
+				Color color = r.color;
+				color.a = a;
+				r.color = color;
+			}
 		}
 
 		public abstract void ResetSymbol();

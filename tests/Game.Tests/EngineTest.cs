@@ -66,16 +66,21 @@ namespace Game.Tests
 
         protected static GameObject Root(string name, params Type[] components)
         {
-            GameObject go = new GameObject(name, Array.FindAll(components, t => t == typeof(RectTransform)));
-            go.SetActive(false);
-            foreach (Type t in components) if (t != typeof(RectTransform)) go.AddComponent(t);
-            return go;
+            return Make(name, null, components);
         }
 
         protected static GameObject Child(GameObject parent, string name, params Type[] components)
         {
-            GameObject go = new GameObject(name, components);
-            go.transform.SetParent(parent.transform, false);
+            return Make(name, parent, components);
+        }
+
+        /// <summary>The components are added once the object is inactive or under its parent, so Awake waits for activation.</summary>
+        static GameObject Make(string name, GameObject parent, Type[] components)
+        {
+            GameObject go = new GameObject(name, Array.FindAll(components, t => t == typeof(RectTransform)));
+            if (parent == null) go.SetActive(false);
+            else go.transform.SetParent(parent.transform, false);
+            foreach (Type t in components) if (t != typeof(RectTransform)) go.AddComponent(t);
             return go;
         }
 

@@ -114,7 +114,13 @@ public class LetterWinScreen : MonoBehaviour
 	private IEnumerator ShowTrampets()
 	{
 		float curAngle = 0;
-		yield return null;
+		while (curAngle < rotateAngle)
+		{
+			curAngle = Mathf.Min(curAngle + speedRotateTrumpet * Time.deltaTime, rotateAngle);
+			trumpetLeft.eulerAngles = new Vector3(0, 0, curAngle);
+			trumpetRight.eulerAngles = new Vector3(0, 0, -curAngle);
+			yield return null;
+		}
 	}
 
 	private IEnumerator HideTrampets()

@@ -94,6 +94,11 @@ public class SubmeshMaterialOverrider
 
     public void OverrideSlots(SkeletonRenderer anim, List<string> slotNames, Shader overrideShader, bool overrideFlag)
     {
+        Material overrideMaterial = new Material(overrideShader);
+        foreach (string slotName in slotNames)
+        {
+            OverrideMaterial(anim, anim.skeleton.FindSlot(slotName), overrideMaterial, overrideFlag);
+        }
     }
 }
 

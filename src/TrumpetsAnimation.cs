@@ -45,6 +45,8 @@ public class TrumpetsAnimation : MonoBehaviour
 	
 	public void StartAnimation()
 	{
+		initAnimation();
+		start = true;
 		// Restarts the skeleton animations of the children.
 		var anims = gameObject.GetComponentsInChildren<SkeletonAnimation>();
 		foreach (var a in anims) a.Reset();

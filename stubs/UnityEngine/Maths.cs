@@ -174,6 +174,7 @@ namespace UnityEngine
         public static float InverseLerp(float a, float b, float v) { return a != b ? Clamp01((v - a) / (b - a)) : 0f; }
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         public static int Min(int a, int b) { return Math.Min(a, b); }
+        public static float Min(float a, float b) { return Math.Min(a, b); }
         public static float Abs(float f) { return Math.Abs(f); }
     }
 

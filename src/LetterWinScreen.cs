@@ -116,7 +116,7 @@ public class LetterWinScreen : MonoBehaviour
 		float curAngle = 0;
 		while (curAngle < rotateAngle)
 		{
-			curAngle = Mathf.Min(curAngle + speedRotateTrumpet * Time.deltaTime, rotateAngle);
+			curAngle = Mathf.Min(curAngle + rotateAngle * speedRotateTrumpet * Time.deltaTime, rotateAngle);
 			trumpetLeft.eulerAngles = new Vector3(0, 0, curAngle);
 			trumpetRight.eulerAngles = new Vector3(0, 0, -curAngle);
 			yield return null;

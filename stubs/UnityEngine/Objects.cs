@@ -281,7 +281,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return lp; } set { lp = value; hasChanged = true; } }
         public Quaternion localRotation { get { return lr; } set { lr = value; hasChanged = true; } }
         public Vector3 localScale { get { return ls; } set { ls = value; hasChanged = true; } }
-        public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return _parent == null ? ls : Vector3.Scale(_parent.lossyScale, ls); } }
 
         public Vector3 TransformPoint(Vector3 p)

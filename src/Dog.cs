@@ -152,7 +152,7 @@ public class Dog : PersonageBase
             {
                 randomPlaceAction();
             }
-            else if (runTimeout > runTime - animation.skeletonDataAsset.defaultMix / 2 && runTimeout > animation.skeletonDataAsset.defaultMix /2)
+            else if (runTimeout < runTime - animation.skeletonDataAsset.defaultMix / 2 && runTimeout > animation.skeletonDataAsset.defaultMix /2)
             {
                 isMoving = true; //анимация запускается чуть раньше и если она запускается до того как кончилась анимация =
                 //собачка проигрывает бег стоя на месте, когда она закончилась то начинает бежать => для исправления этого бага     

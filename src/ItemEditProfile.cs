@@ -32,8 +32,7 @@ public class ItemEditProfile : MonoBehaviour
 
     private void saveTextName() 
     {
-        // Writes to the current profile, not to the profile with IdProfile.
-        GameData.Instance.currentProfile.name = nameText.text;
+        GameData.Instance.listProfiles.Find(p => p.id == IdProfile).name = nameText.text;
         GameData.Instance.Save();
     }
 

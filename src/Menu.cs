@@ -47,6 +47,7 @@ public class Menu : MonoBehaviour
         {
             showParentAreaAhead(BUTTON_ACTION.PARENT_AREA);
         }
+        showLevelLocks();
 
         // A profile with no stored photo keeps the faces the scene gives.
         Texture2D photo = LoaderProfileTexture.Get().getProfileTextureById(GameData.Instance.currentProfile.id.ToString());
@@ -129,6 +130,19 @@ public class Menu : MonoBehaviour
     {
         GameData.Instance.listlockedLevelInfo[level - 1] = GameData.TYPE_LEVEL.FREE;
         GameData.Instance.Save();
+        showLevelLocks();
+    }
+
+    /// <summary>
+    /// A level's lock shows only while the level is still to be bought or unlocked by a post.
+    /// </summary>
+    private void showLevelLocks()
+    {
+        foreach (BtnUnlockLevel levelLock in levelItemsRoot.GetComponentsInChildren<BtnUnlockLevel>(true))
+        {
+            GameData.TYPE_LEVEL type = GameData.Instance.listlockedLevelInfo[levelLock.btnLevelSelect.levelNumber - 1];
+            levelLock.gameObject.SetActive(type == GameData.TYPE_LEVEL.LOCKED_IAP || type == GameData.TYPE_LEVEL.LOCKED_FB_TWITTER);
+        }
     }
 
     private void openExtraLink(EXTRA_BUTTONS kind)

@@ -30,10 +30,11 @@ namespace Game.Tests
             return menu;
         }
 
+        /// <summary>A level item of the level list, with its lock over it.</summary>
         static BtnUnlockLevel LevelButton(Menu menu, int level)
         {
-            GameObject go = Child(menu.gameObject, "Level" + level, typeof(BtnLevelSelect), typeof(BtnUnlockLevel));
-            BtnUnlockLevel unlock = go.GetComponent<BtnUnlockLevel>();
+            GameObject go = Child(menu.levelItemsRoot.gameObject, "Level" + level, typeof(BtnLevelSelect));
+            BtnUnlockLevel unlock = Child(go, "Lock", typeof(BtnUnlockLevel)).GetComponent<BtnUnlockLevel>();
             unlock.btnLevelSelect = go.GetComponent<BtnLevelSelect>();
             unlock.btnLevelSelect.menu = menu;
             unlock.btnLevelSelect.levelNumber = level;
@@ -82,15 +83,19 @@ namespace Game.Tests
         {
             PurchaseUtil.Instance.InitUnibill();
             Menu menu = MenuScene();
-            BtnUnlockLevel iap = LevelButton(menu, 5), social = LevelButton(menu, 6);
+            BtnUnlockLevel iap = LevelButton(menu, 5), social = LevelButton(menu, 6), demo = LevelButton(menu, 7), locked = LevelButton(menu, 8);
             BtnAction facebook = ActionButton(menu, Menu.BUTTON_ACTION.EXTRA_FACEBOOK);
             Frames(1);
+            Assert.False(demo.gameObject.activeSelf);
 
             iap.OnPointerClick(null);
             Assert.Contains("Unibiller.initiatePurchase rg.preschool.level_5: Unpaid", Log);
             Assert.Equal(GameData.TYPE_LEVEL.LOCKED_IAP, GameData.Instance.listlockedLevelInfo[4]);
+            Assert.True(iap.gameObject.activeSelf);
             Unibiller.AnswerInTest(Unibiller.StandInAnswer.Pay);
             iap.OnPointerClick(null);
+            Assert.False(iap.gameObject.activeSelf);
+            Assert.True(locked.gameObject.activeSelf);
 
             social.OnPointerClick(null);
             Assert.True(menu.socialUnlockPanel.activeSelf);
@@ -98,6 +103,7 @@ namespace Game.Tests
             facebook.OnButtonClick();
             Assert.Contains("SocialShare.PostToFacebook https://game.example/share Tracing letters and digits A game for young children Trace letters and digits and earn medals.", Log);
             Assert.False(menu.socialUnlockPanel.activeSelf);
+            Assert.False(social.gameObject.activeSelf);
             Assert.DoesNotContain(Log, l => l.StartsWith("Application.OpenURL"));
 
             Restart();
@@ -125,7 +131,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AChosenProfileIsCurrentWithItsPhotoOnBothFacesShowsItsMedalsAndKeepsItsNewName()
+        public void AChosenProfileIsCurrentWithItsPhotoOnBothFacesShowsItsMedalsAndAnEditedProfileKeepsItsNewName()
         {
             Menu menu = MenuScene();
             GameObject root = Root("Profile2", typeof(RectTransform));
@@ -163,10 +169,12 @@ namespace Game.Tests
             Assert.False(item.listMedals[3].activeSelf);
             Assert.Equal(0f, item.parentMedal.anchoredPosition.x);
 
-            edit.nameText.text = "Anna";
+            edit.IdProfile = 1;
+            edit.nameText.text = "Bob";
             edit.onTextEndEdit();
             Restart();
-            Assert.Equal("Anna", GameData.Instance.currentProfile.name);
+            Assert.Equal(GameSettings.defaultUserName, GameData.Instance.currentProfile.name);
+            Assert.Equal("Bob", GameData.Instance.listProfiles.Find(p => p.id == 1).name);
 
             byte[] png = new byte[24];
             "PNG".Select(c => (byte)c).ToArray().CopyTo(png, 1);
@@ -204,7 +212,7 @@ namespace Game.Tests
             UnityEngine.Random.InitState(1);
             MenuScene();
             SkeletonDataAsset asset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
-            asset.defaultMix = 0.2f;
+            asset.defaultMix = 0;
             foreach (string name in "run tail walk bow run_anim catch_anim stand_anim swim_anim wheel_anim swim circle".Split(' '))
                 asset.GetSkeletonData(false).Animations.Add(new Spine.Animation(name, 0.5f));
             GameObject go = Root("Personage");
@@ -218,15 +226,22 @@ namespace Game.Tests
             personage.OnDestinationComplete.AddListener(() =>
                 ends.Add(Mathf.RoundToInt(go.transform.position.x) + " " + Mathf.RoundToInt(go.transform.eulerAngles.y)));
             var played = new List<string>();
+            string moving = states.Split(' ')[0];
+            var movedInSpell = new List<float>();
 
             for (int i = 0; i < 1200 && ends.Count < 2; i++)
             {
+                float x = go.transform.position.x;
                 Frames(1);
+                if (animation.AnimationName == moving && played.LastOrDefault() != moving) movedInSpell.Add(0);
+                if (animation.AnimationName == moving) movedInSpell[movedInSpell.Count - 1] += Math.Abs(go.transform.position.x - x);
                 played.Add(animation.AnimationName);
             }
 
             Assert.Equal(new[] { "2 180", "-2 0" }, ends);
             Assert.Equal(states, string.Join(" ", played.Distinct()));
+            Assert.True(movedInSpell.Count > 1);
+            Assert.DoesNotContain(0f, movedInSpell);
             Assert.True(go.activeSelf);
         }
 

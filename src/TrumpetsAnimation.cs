@@ -40,12 +40,11 @@ public class TrumpetsAnimation : MonoBehaviour
 	
 	void Start()
 	{
-	
+		initAnimation();
 	}
 	
 	public void StartAnimation()
 	{
-		initAnimation();
 		start = true;
 		// Restarts the skeleton animations of the children.
 		var anims = gameObject.GetComponentsInChildren<SkeletonAnimation>();

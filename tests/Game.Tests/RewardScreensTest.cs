@@ -51,7 +51,8 @@ namespace Game.Tests
             screen.OnRestartButtonClick.AddListener(() => restarts++);
             screen.OnNextButtonClick.AddListener(() => nexts++);
 
-            foreach (int stars in new[] { 1, 2, 3 })
+            var bounds = new List<float[]>();
+            foreach (int stars in new[] { 1, 2, 3, 3 })
             {
                 MiniGameData.MEDAL medal;
                 GameData.Instance.currentProfile.OnSymbolMedalDone(3, "cat", 3 - stars, out medal);
@@ -76,9 +77,10 @@ namespace Game.Tests
                 Until(() => screen.listStarAnimation[0].IsPlaying("FullStar"));
                 Assert.Equal(stars, screen.listStarAnimation.Count(a => a.IsPlaying("FullStar")));
                 Assert.Equal(stars > 1, screen.Particles.activeSelf);
-                var pulse = new HashSet<float>();
-                for (int f = 0; f < 10; f++, Engine.Step()) pulse.Add(screen.trumpetsAnimation.transform.localScale.x);
-                Assert.Equal(stars == 3, pulse.Count > 3);
+                var pulse = new List<Vector3>();
+                for (int f = 0; f < 90; f++, Engine.Step()) pulse.Add(screen.trumpetsAnimation.transform.localScale);
+                Assert.Equal(stars == 3, pulse.Distinct().Count() > 3);
+                if (stars == 3) bounds.Add(new[] { pulse.Min(s => s.x), pulse.Max(s => s.x), pulse.Min(s => s.y), pulse.Max(s => s.y) });
                 Until(() => screen.listBtnAnimation.Any(a => a.IsPlaying("ButtonShift")));
                 Assert.Equal(rest, letter.position);
 
@@ -93,7 +95,8 @@ namespace Game.Tests
                 }
             }
             Assert.Equal(1, restarts);
-            Assert.Equal(2, nexts);
+            Assert.Equal(3, nexts);
+            Assert.Equal(bounds[0], bounds[1], (a, b) => Math.Abs(a - b) < 1e-4);
         }
 
         [Fact]

@@ -58,9 +58,14 @@ namespace Assets.Scripts.Minigames.Symbols
 			{
 				_symbols.ForEach( x => x.ShowTracingParts() );
 			}
-			else if ( CurrentSymbol != null )
+			else
 			{
-				CurrentSymbol.ShowTracingParts();
+				Symbol current = CurrentSymbol;
+
+				if ( current != null )
+				{
+					current.ShowTracingParts();
+				}
 			}
 		}
 
@@ -76,14 +81,17 @@ namespace Assets.Scripts.Minigames.Symbols
 
 		public override TracingPart GetCurrentTracingPart()
 		{
-			return IsDone() ? null : CurrentSymbol.GetCurrentTracingPart();
+			Symbol current = CurrentSymbol;
+			return current == null ? null : current.GetCurrentTracingPart();
 		}
 
 		public override void SetCurrentPartSucceeded()
 		{
-			if ( !IsDone() )
+			Symbol current = CurrentSymbol;
+
+			if ( current != null )
 			{
-				CurrentSymbol.SetCurrentPartSucceeded();
+				current.SetCurrentPartSucceeded();
 			}
 		}
 

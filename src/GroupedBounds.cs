@@ -44,6 +44,7 @@ public class GroupedBounds : MonoBehaviour
             return;
         }
 
+        totalBounds = childsRenderes[0].bounds;
         for (int i = 0; i < childsRenderes.Length; i++)
         {
             totalBounds.Encapsulate(childsRenderes[i].bounds);
@@ -53,6 +54,6 @@ public class GroupedBounds : MonoBehaviour
     private void OnDrawGizmosSelected()
     {
         Gizmos.color = Color.red;
-        Gizmos.DrawWireCube(transform.position + TotalBounds.center, TotalBounds.size);
+        Gizmos.DrawWireCube(TotalBounds.center, TotalBounds.size);
     }
 }

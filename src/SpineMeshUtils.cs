@@ -53,6 +53,7 @@ public class SpineMeshUtils : MonoBehaviour
     private void OnDestroy()
     {
         matOverrider.UnregisterSpineMeshUtils(spineAnimation);
+        foreach (Material mat in cachedOverridenMaterials.Values) { Destroy(mat); }
     }
 
     public Material GetOverridenMaterial(Spine.Slot slot, Material originalMaterial)

@@ -70,11 +70,11 @@ public class SpriteAspectFitter : MonoBehaviour {
 		initialScale = transform.localScale;
 	}
 
-	private void fitEnvelope() {
+	private void fitEnvelope(bool envelope) {
 		var spriteAspect = spriteRect.width / spriteRect.height;
 		var cameraAspect = m_ActiveCamera.aspect;
 		
-		if (spriteAspect < cameraAspect) {
+		if ((spriteAspect < cameraAspect) == envelope) {
 			var worldSpriteWidth = spriteRect.width / spritePPU;
 			var widthScale = (m_ActiveCamera.orthographicSize * 2 * m_ActiveCamera.aspect) / worldSpriteWidth;
 			transform.localScale = new Vector3 (widthScale, widthScale, widthScale);
@@ -103,8 +103,10 @@ public class SpriteAspectFitter : MonoBehaviour {
 		case AspectMode.HeightControlsWidth:
 			break;
 		case AspectMode.FitInParent:
+			fitEnvelope (false);
+			break;
 		case AspectMode.EnvelopeParent:
-			fitEnvelope ();
+			fitEnvelope (true);
 			break;
 		}
 	}

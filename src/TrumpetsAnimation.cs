@@ -105,7 +105,7 @@ public class TrumpetsAnimation : MonoBehaviour
 		}
 	}
 	
-	void onDestroy()
+	void OnDestroy()
 	{
 		gameObject.transform.localScale = initScale;
 	}

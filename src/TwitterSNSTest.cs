@@ -8,8 +8,12 @@ public class TwitterSNSTest : MonoBehaviour {
 	/// and columns start at 10, 220 and 430. Computed once, so a later screen size change does not
 	/// resize them.
 	/// </summary>
-	private float _buttonWidth = (Mathf.Min(Screen.height, Screen.width) - 40) / 3.0f;
+	private float _buttonWidth;
 	private float _buttonHeight = 60.0f;
+
+	void Awake() {
+		_buttonWidth = (Mathf.Min(Screen.height, Screen.width) - 40) / 3.0f;
+	}
 
 	void OnGUI() {
 

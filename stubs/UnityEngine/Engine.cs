@@ -162,6 +162,7 @@ namespace UnityEngine
         internal static void DestroyNow(Object o)
         {
             if (o.destroyed) return;
+            if (!(o is GameObject || o is Component)) { o.destroyed = true; return; }
             GameObject go = o as GameObject;
             if (go == null)
             {
@@ -283,8 +284,16 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get { return 1024; } }
-        public static int height { get { return 768; } }
+        internal static bool constructing;
+        public static int width { get { return Read("width", 1024); } }
+        public static int height { get { return Read("height", 768); } }
+
+        // As in Unity, a component's constructor and field initializers may not read the screen.
+        static int Read(string name, int value)
+        {
+            if (constructing) throw new InvalidOperationException("get_" + name + " is not allowed to be called from a MonoBehaviour constructor");
+            return value;
+        }
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }

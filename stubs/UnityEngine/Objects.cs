@@ -100,7 +100,10 @@ namespace UnityEngine
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
-            Component c = (Component)Activator.CreateInstance(type, true);
+            Component c;
+            Screen.constructing = true;
+            try { c = (Component)Activator.CreateInstance(type, true); }
+            finally { Screen.constructing = false; }
             Serializer.FillDefaults(c);
             Attach(c);
             if (live && activeInHierarchy) Engine.Wake(c);

@@ -68,13 +68,15 @@ namespace Game.Tests
             root.GetComponent<OrderInSortingLayer>().orderLayer = 7;
             GameObject changed = Child(root, "Changed", typeof(SortOrderChanger));
             var mesh = Child(changed, "Mesh", typeof(MeshRenderer)).GetComponent<MeshRenderer>();
+            root.transform.position = new Vector3(2, 0, 0);
             mesh.transform.position = new Vector3(4, 0, 0);
             var fitters = new List<Transform>();
-            foreach (float width in new[] { 100f, 400f })
+            var envelope = SpriteAspectFitter.AspectMode.EnvelopeParent;
+            foreach (var (width, mode) in new[] { (100f, envelope), (400f, envelope), (400f, SpriteAspectFitter.AspectMode.FitInParent) })
             {
                 GameObject go = Child(root, "Sprite", typeof(SpriteRenderer));
                 go.GetComponent<SpriteRenderer>().sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, width, 100), Vector2.zero, 100);
-                Set(go.AddComponent<SpriteAspectFitter>(), "m_AspectMode", SpriteAspectFitter.AspectMode.EnvelopeParent);
+                Set(go.AddComponent<SpriteAspectFitter>(), "m_AspectMode", mode);
                 fitters.Add(go.transform);
             }
             root.AddComponent<GroupedBounds>();
@@ -88,9 +90,10 @@ namespace Game.Tests
             Assert.Equal(100, mesh.sortingOrder);
             Assert.Equal(10 * 1024 / 768f, fitters[0].localScale.x, 3);
             Assert.Equal(10, fitters[1].localScale.y, 3);
+            Assert.Equal(10 * 1024 / 768f / 4, fitters[2].localScale.x, 3);
             Bounds bounds = root.GetComponent<GroupedBounds>().TotalBounds;
-            Assert.Equal(new Vector3(2, 0, 0), bounds.center);
-            Assert.Equal(new Vector3(5, 1, 1), bounds.size);
+            Assert.Equal(new Vector3(3, 0, 0), bounds.center);
+            Assert.Equal(new Vector3(3, 1, 1), bounds.size);
 
             var points = new[] { Vector3.zero, new Vector3(1, 2, 0), new Vector3(2, 0, 0) };
             Vector3[] curve = Curve.MakeSmooth(points, 2);

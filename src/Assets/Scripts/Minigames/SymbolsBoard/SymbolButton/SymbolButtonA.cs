@@ -132,6 +132,7 @@ namespace Assets.Scripts.Minigames.SymbolsBoard.SymbolButton
 			_currColoredPos = Vector2.zero;
 			_coloredTransform.localPosition = _currColoredPos;
 			_shadowTransform.localPosition = _shadowOffset;
+			_shadowTransform.SetXYScale( 1f, 1f );
 
 			SetAlpha( 1f );
 

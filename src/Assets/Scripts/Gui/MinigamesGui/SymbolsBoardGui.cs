@@ -11,9 +11,9 @@ namespace Assets.Scripts.Gui.MinigamesGui
 	{
 		public void Start()
 		{
-			// Hides the loading cover only when the entry for this minigame is 0 or the
+			// Hides the loading cover only when the entry for this minigame is FREE or the
 			// DEMO_FB_TWITTER_SYMBOLS type; MinigameId is treated as 1-based.
-			if (GameData.Instance.listlockedLevelInfo[_minigameController.MinigameId - 1] == 0 || GameData.Instance.listlockedLevelInfo[_minigameController.MinigameId - 1] == GameData.TYPE_LEVEL.DEMO_FB_TWITTER_SYMBOLS)
+			if (GameData.Instance.listlockedLevelInfo[_minigameController.MinigameId - 1] == GameData.TYPE_LEVEL.FREE || GameData.Instance.listlockedLevelInfo[_minigameController.MinigameId - 1] == GameData.TYPE_LEVEL.DEMO_FB_TWITTER_SYMBOLS)
 			{
 				Loader.Instance.HideLoading(null);
 			}

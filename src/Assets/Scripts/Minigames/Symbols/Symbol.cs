@@ -59,9 +59,9 @@ namespace Assets.Scripts.Minigames.Symbols
 			{
 				foreach ( Transform t in bonusPointsRoot )
 				{
-					// Only children tagged exactly "Bonus point" are collected; other children of
+					// Only children tagged exactly Tag.BonusPoint are collected; other children of
 					// the root are ignored.
-					if ( t.tag == "Bonus point" )
+					if ( t.tag == Tag.BonusPoint )
 					{
 						_bonusPoints.Add( t );
 					}

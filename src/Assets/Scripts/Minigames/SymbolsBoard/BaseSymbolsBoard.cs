@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using Assets.Scripts.Constants;
 using Assets.Scripts.Gui.MinigamesGui;
 using Assets.Scripts.Minigames.SymbolsBoard.SymbolButton;
 using UnityEngine;
@@ -86,7 +87,7 @@ namespace Assets.Scripts.Minigames.SymbolsBoard
 
 				// The tag check comes first, so tagged objects without a button component are
 				// logged as errors while untagged ones are ignored silently.
-				if ( hit.collider != null && hit.collider.tag == "Symbol button" )
+				if ( hit.collider != null && hit.collider.tag == Tag.SymbolButton )
 				{
 					var symbolButton = hit.collider.gameObject.GetComponent<BaseSymbolButton>();
 

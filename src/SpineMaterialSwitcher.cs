@@ -28,11 +28,9 @@ public class SpineMaterialSwitcher : MonoBehaviour {
 			if (attachment is RegionAttachment) {
 				rendererObject = ((RegionAttachment)attachment).RendererObject;
 			} else if (attachment is MeshAttachment) {
-				var meshAttachment = (MeshAttachment)attachment;
-				rendererObject = meshAttachment.RendererObject;
+				rendererObject = ((MeshAttachment)attachment).RendererObject;
 			} else if (attachment is SkinnedMeshAttachment) {
-				var skinnedMeshAttachment = (SkinnedMeshAttachment)attachment;
-				rendererObject = skinnedMeshAttachment.RendererObject;
+				rendererObject = ((SkinnedMeshAttachment)attachment).RendererObject;
 			} else {
 				// Empty slots and other attachment kinds have no atlas region, so they are skipped
 				// and not counted.

@@ -38,8 +38,7 @@ namespace Assets.Scripts.Gui.MinigamesGui
 
 		public void Setup(MiniGameData.MEDAL medal)
 		{
-			var newMedal = medal;
-			switch (newMedal)
+			switch (medal)
 			{
 				case MiniGameData.MEDAL.BRONZE:
 					_bronze.SetActive(true);

@@ -101,9 +101,9 @@ public class AnimSymbolBase : MonoBehaviour
     /// </summary>
     protected void cangeRotation()
     {
-        Vector3 enemyRotation = transform.eulerAngles;
-        enemyRotation.y = transform.eulerAngles.y + 180f;
-        transform.eulerAngles = enemyRotation;
+        Vector3 newRotation = transform.eulerAngles;
+        newRotation.y = transform.eulerAngles.y + 180f;
+        transform.eulerAngles = newRotation;
     }
 
     /// <summary>
@@ -111,9 +111,9 @@ public class AnimSymbolBase : MonoBehaviour
     /// </summary>
     protected void cangeRotation(float angle)
     {
-        Vector3 enemyRotation = transform.eulerAngles;
-        enemyRotation.y = angle;
-        transform.eulerAngles = enemyRotation;
+        Vector3 newRotation = transform.eulerAngles;
+        newRotation.y = angle;
+        transform.eulerAngles = newRotation;
     }
 
     protected void moveToRight(GameObject symbol, Vector3 startPos, Vector3 endPos)

@@ -26,12 +26,12 @@ public class Gradient : BaseVertexEffect
 			else if (y < bottomY) { bottomY = y; }
 		}
 		
-		float yPos = topY - bottomY;
+		float height = topY - bottomY;
 		
 		for (int i = 0; i < count; ++i)
 		{
 			UIVertex uiVertex = vertexList[i];
-			uiVertex.color = Color32.Lerp(bottomColor, topColor, (uiVertex.position.y - bottomY) / yPos);
+			uiVertex.color = Color32.Lerp(bottomColor, topColor, (uiVertex.position.y - bottomY) / height);
 
 			vertexList[i] = uiVertex;
 		}

@@ -162,19 +162,8 @@ namespace UnityEngine
         internal static void DestroyNow(Object o)
         {
             if (o.destroyed) return;
-            if (!(o is GameObject || o is Component)) { o.destroyed = true; return; }
             GameObject go = o as GameObject;
-            if (go == null)
-            {
-                Component c = (Component)o;
-                Behaviour b = c as Behaviour;
-                if (b != null && b.awoken && b.enabled && c.gameObject.activeInHierarchy) Send(b, "OnDisable");
-                if (b != null && b.awoken) Send(b, "OnDestroy");
-                c.gameObject.components.Remove(c);
-                routines.RemoveAll(r => r.owner == c);
-                c.destroyed = true;
-                return;
-            }
+            if (go == null) { o.destroyed = true; return; }
             List<Transform> tree = go.transform.Subtree().ToList();
             if (go.activeInHierarchy) ActivationChanged(go, true);
             foreach (Transform t in tree)
